@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using AzurePricing.Enums;
-using AzurePricing.Models;
 using AzurePricing.Utilities;
 
 namespace AzurePricing.BaseClasses {
