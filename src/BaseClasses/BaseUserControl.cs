@@ -182,6 +182,7 @@ namespace AzurePricing.BaseClasses {
             }
             catch (Exception ex) {
                 SetMessage("Error occured while loading data: {" + ex.Message + "}", MessageBoxImage.Error);
+                EnableForm(true);
             }
 
         }
@@ -252,9 +253,8 @@ namespace AzurePricing.BaseClasses {
             }
             catch (Exception ex)
             {
-                // On failure the form stays disabled, because EnableForm(true) is only reached on
-                // success.
                 SetMessage("Error occured while " + (FormMode == FormMode.New ? "adding" : "updating") + " data: {" + ex.Message + "}", MessageBoxImage.Error);
+                EnableForm(true);
             }                               
         }
 
@@ -279,6 +279,7 @@ namespace AzurePricing.BaseClasses {
             }
             catch (Exception ex) {
                 SetMessage("Error occured while removing data: {" + ex.Message + "}", MessageBoxImage.Error);
+                EnableForm(true);
             }
         }       
 
@@ -296,6 +297,7 @@ namespace AzurePricing.BaseClasses {
             }
             catch (Exception ex) {
                 SetMessage("Error while Refreshing data: {" + ex.Message + "}", MessageBoxImage.Error);
+                EnableForm(true);
             }
         }            
 
