@@ -114,13 +114,13 @@ namespace AzurePricing.BaseClasses {
             SetFormData(t);
         }
 
-        public virtual void Initialize(ref Button ButtonCLose, ref DataGrid GridResult,
+        public virtual void Initialize(ref Button ButtonClose, ref DataGrid GridResult,
                                        ref TextBox TextBoxID,
                                        ref Button ButtonNew,
                                        ref Button ButtonReset,
                                        ref Button ButtonSave,
                                        ref Button ButtonDelete,
-                                       ref Button ButtonRefrest,
+                                       ref Button ButtonRefresh,
                                        ref Image ImageWait
                                        ) {            
         }             
@@ -176,7 +176,7 @@ namespace AzurePricing.BaseClasses {
                 if (ButtonRefresh != null) ButtonRefresh.Click += btnRefresh_Click;                
                 // reset the form
                 SetNew();
-                // get all data in UC and bind to gird
+                // get all data in UC and bind to grid
                 await GetDataAndBindToGrid();
                 SetMessage("Data loaded successfully", MessageBoxImage.Asterisk);
             }
@@ -290,7 +290,7 @@ namespace AzurePricing.BaseClasses {
                 // SetNew runs before the reload so the cleared selection does not point at the
                 // replaced collection.
                 SetNew();
-                // get all data in UC and bind to gird
+                // get all data in UC and bind to grid
                 await GetDataAndBindToGrid(false);
                 SetMessage("Data refreshed successfully", MessageBoxImage.Information);
                 EnableForm(true);            

@@ -26,24 +26,24 @@ namespace AzurePricing.User_Controls
         /// Hands this control's named XAML elements back through the ref parameters so the base
         /// class can drive the shared close, grid, ID, button and wait-image behaviour.
         /// </summary>
-        public override void Initialize(ref System.Windows.Controls.Button ButtonCLose,
+        public override void Initialize(ref System.Windows.Controls.Button ButtonClose,
                                         ref System.Windows.Controls.DataGrid GridResult,
                                         ref System.Windows.Controls.TextBox TextBoxID,
                                         ref System.Windows.Controls.Button ButtonNew,
                                         ref System.Windows.Controls.Button ButtonReset,
                                         ref System.Windows.Controls.Button ButtonSave,
                                         ref System.Windows.Controls.Button ButtonDelete,
-                                        ref System.Windows.Controls.Button ButtonRefrest,
+                                        ref System.Windows.Controls.Button ButtonRefresh,
                                         ref System.Windows.Controls.Image ImageWait)
         {
-            ButtonCLose = btnClose;
+            ButtonClose = btnClose;
             GridResult = gridResult;
             TextBoxID = txtRegionID;
             ButtonNew = btnNew;
             ButtonReset = btnReset;
             ButtonSave = btnSave;
             ButtonDelete = btnDelete;
-            ButtonRefrest = btnRefresh;
+            ButtonRefresh = btnRefresh;
             ImageWait = imgWait;
 
             // The description box is multi-line with a fixed height, so the scroll bar shows only
