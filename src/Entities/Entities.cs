@@ -415,14 +415,14 @@ namespace AzurePricing.Entities
 
         public override void Populate(BaseClasses.BaseEntity t)
         {
-            MachineRegion machine = t as MachineRegion;
+            MachineRegion machineRegion = t as MachineRegion;
 
-            if (machine != null)
+            if (machineRegion != null)
             {
-                this.ID = machine.ID;
-                this.Region = machine.Region;
-                this.Machine = machine.Machine;
-                this.Price = machine.Price;
+                this.ID = machineRegion.ID;
+                this.Region = machineRegion.Region;
+                this.Machine = machineRegion.Machine;
+                this.Price = machineRegion.Price;
             }
         }
 
@@ -826,13 +826,13 @@ namespace AzurePricing.Entities
 
         public override void Populate(BaseClasses.BaseEntity t)
         {
-            PriceUnit market = t as PriceUnit;
+            PriceUnit priceUnit = t as PriceUnit;
 
-            if (market != null)
+            if (priceUnit != null)
             {
-                this.ID = market.ID;
-                this.Name = market.Name;
-                this.Description = market.Description;
+                this.ID = priceUnit.ID;
+                this.Name = priceUnit.Name;
+                this.Description = priceUnit.Description;
             }
         }
 
