@@ -691,7 +691,6 @@ namespace AzurePricing.Entities
                 if (string.IsNullOrEmpty(error)) error = ValidateData("RAM");
                 if (string.IsNullOrEmpty(error)) error = ValidateData("TemporaryStorage");
                 if (string.IsNullOrEmpty(error)) error = ValidateData("HardDiskSSD");
-                if (string.IsNullOrEmpty(error)) error = ValidateData("HardDiskSSD");
 
                 return error;
             }
